@@ -62,17 +62,15 @@ public static class Example {
 		StaticVariables.GameStart = true;
 		Animation animation = GameObject.Find("Dino").animation;
 		string shown = null;
-		bool bitten = false;
 		int frame = 0;
 		while (++frame <= 1000 && !StaticVariables.ObjectiveFailNow) {
 			Frame();
 			string playing = new[] { "idle", "run", "bite" }.FirstOrDefault(animation.IsPlaying);
 			if (playing != shown)
 				Console.WriteLine($"{frame * Step:0.0} s: bike {GameObject.Find("Motorbike1").transform.position.x:0.#} units away, dinosaur plays {playing}" + (playing == "run" ? ", chasing the bike" : ""));
-			if (StaticVariables.BiteTime && !bitten)
+			if (playing == "bite" && shown != "bite")
 				Console.WriteLine($"bitten: time scale {Time.timeScale}, main camera on: {GameObject.Find("Main Camera").GetComponent<Camera>().enabled}, side camera on: {GameObject.Find("Side Camera") != null}");
 			shown = playing;
-			bitten = StaticVariables.BiteTime;
 		}
 		Console.WriteLine(StaticVariables.ObjectiveFailNow ? $"{(frame - 1) * Step:0.0} s: objective failed" : "objective not failed");
 	}
