@@ -28,9 +28,9 @@ public class DinoBehaviour : MonoBehaviour {
 		
 		float mDistance = Vector3.Distance(GameObject.Find("Motorbike1").transform.position, gameObject.transform.position);
 		
-		if (mDistance < 50) {
+		if (mDistance < 50 && !StaticVariables.BiteTime) {
 			// Latches on the first approach within 50 units. The chase then continues at any
-			// distance until a bite clears it.
+			// distance until a bite clears it for the rest of the level.
 			isonetime = true;
 		}
 		

@@ -112,7 +112,6 @@ public class GameTests {
 		GameStart = true;
 		bike.position = new Vector3(49, 0, 0);
 		Run(10);
-		bike.position = new Vector3(80, 0, 0);
 		dino.SendMessage("OnTriggerEnter", new GameObject("Rock").AddComponent<Collider>());
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(BiteTime);
