@@ -33,7 +33,7 @@ public class AudioScript : MonoBehaviour {
 	private AudioSource reloadSource;
 	private AudioSource ShowSource;
 	private AudioSource snorSource2;
-	private AudioSource snorSource4;
+	private AudioSource lookAroundSource;
 	
 	private AudioSource eatingSource;
 	
@@ -80,7 +80,7 @@ public class AudioScript : MonoBehaviour {
 		PlayerdeathSource = getAudioSource(Playerdeathclip, false, false, 0.5f);
 		ShowSource = getAudioSource(ShowClip, false, false, 1.0f);
 		reloadSource = getAudioSource(reloadClip, false, false, 0.3f);
-		snorSource4 = getAudioSource(lookAroundClip, false, false, 1.0f);
+		lookAroundSource = getAudioSource(lookAroundClip, false, false, 1.0f);
 		eatingSource = getAudioSource(eatingClip, false, false, 0.5f);
 		trotClipSource = getAudioSource(trotClip, false, false, 0.1f);
 		sniperSource = getAudioSource(sniperClip, false, false, 5.0f);
@@ -128,7 +128,7 @@ public class AudioScript : MonoBehaviour {
 			else if (animation == 4) {
 				
 				// Codes 4, 2 and 8 restart their clip on every call.
-				snorSource4.Play();
+				lookAroundSource.Play();
 			
 			}
 			else if (animation == 2) {
