@@ -104,85 +104,85 @@ public class AudioScript : MonoBehaviour {
 	/// Does nothing unless sounds are enabled, except code -2, which stops the music only while
 	/// sounds are disabled. Unknown codes are ignored.
 	/// </summary>
-	public void playMusic(int animation){
+	public void playMusic(int code){
 		
 		if (StaticVariables.soundsEnabled) {
 			
 			
 			// Guarded codes are ignored while their clip is still playing, so calling every frame
 			// does not restart it.
-			if (animation == 0) {
+			if (code == 0) {
 				if (!soldierfireSource.isPlaying)
 					soldierfireSource.Play();
 			}
-			else if (animation == 1) {
+			else if (code == 1) {
 				if (!ShowSource.isPlaying)
 					ShowSource.Play();
 			}
-			else if (animation == 3) {
+			else if (code == 3) {
 				
 				if (!reloadSource.isPlaying)
 					reloadSource.Play();
 			
 			}
-			else if (animation == 4) {
+			else if (code == 4) {
 				
 				// Codes 4, 2 and 8 restart their clip on every call.
 				lookAroundSource.Play();
 			
 			}
-			else if (animation == 2) {
+			else if (code == 2) {
 				
 				eatingSource.Play();
 				
 			}
 			
-			else if (animation == -1) {
+			else if (code == -1) {
 				if (!bgMusicAudioSource.isPlaying)
 					bgMusicAudioSource.Play();
 				
 			}
-			else if (animation == 5) {
+			else if (code == 5) {
 				if (!trotClipSource.isPlaying) {
 				
 					trotClipSource.Play();
 				}
 				
 			}
-			else if (animation == 6) {
+			else if (code == 6) {
 				if (!sniperSource.isPlaying) {
 				
 					sniperSource.Play();
 				}
 				
 			}
-			else if (animation == 7) {
+			else if (code == 7) {
 				if (!runSource.isPlaying) {
 				
 					runSource.Play();
 				}
 				
 			}
-			else if (animation == 8) {
+			else if (code == 8) {
 			
 				singleWheenSource.Play();
 				
 			}
-			else if (animation == 9) {
+			else if (code == 9) {
 				if (!crashSource.isPlaying) {
 					crashSource.Play();
 				
 				}
 			
 			}
-			else if (animation == 15) {
+			else if (code == 15) {
 				if (!readySource.isPlaying) {
 					readySource.Play();
 				
 				}
 			
 			}
-			else if (animation == 14) {
+			else if (code == 14) {
 				if (!goSource.isPlaying) {
 					goSource.Play();
 				
@@ -191,26 +191,26 @@ public class AudioScript : MonoBehaviour {
 			}
 			
 	
-			else if (animation == 11) {
+			else if (code == 11) {
 				
 				if(!fireSource.isPlaying)
 					fireSource.Play ();
 				
 			}
-			else if (animation == 12) {
+			else if (code == 12) {
 				
 				if(!soldierdeathSource.isPlaying)
 					soldierdeathSource.Play ();
 				
 			}
-			else if (animation == 13) {
+			else if (code == 13) {
 				
 				if(!PlayerdeathSource.isPlaying)
 					PlayerdeathSource.Play ();
 				
 			}
 		} else {
-			if (animation == -2) // for stopping BgMusic
+			if (code == -2) // for stopping BgMusic
 				bgMusicAudioSource.Stop();
 			
 		}
