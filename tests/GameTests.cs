@@ -28,7 +28,7 @@ public class GameTests {
 
 	private static void Run(int frames) {
 		for (int i = 0; i < frames; i++)
-			Engine.Frame(0.1f);
+			Engine.Frame(Example.Step);
 	}
 
 	[Fact]
